@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using Configurator.Core;
 
 
 namespace QG40NConfiguratorTool
@@ -157,13 +158,13 @@ namespace QG40NConfiguratorTool
             // Builds the slider table. It starts at the factor for 0.01 Hz and raises the
             // frequency in 0.01 Hz steps, rounded to two decimals, until FtoN returns 0. The loop
             // ends only when that happens.
-            int N = GlobalMethods.FtoN(0.01F);
+            int N = (int)GlobalMethods.FtoN(0.01F);
 
             trackBarPoints = new List<float>();
             trackBarPoints.Add(N);
             while (N != 0)
             {
-                N = GlobalMethods.FtoN((float)Math.Round(GlobalMethods.NtoF(N) + 0.01, 2));
+                N = (int)GlobalMethods.FtoN((float)Math.Round(GlobalMethods.NtoF(N) + 0.01, 2));
                 trackBarPoints.Add(N);
             }
             // After reversing, index 0 is the zero factor (filter disabled) and the last index is

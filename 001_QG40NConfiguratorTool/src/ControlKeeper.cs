@@ -1,7 +1,13 @@
 using System.Windows.Forms;
+using Configurator.Core;
 
 namespace QG40NConfiguratorTool
 {
+    /// <summary>
+    /// Converts a register text for display (in) or a control text for writing (out).
+    /// </summary>
+    public delegate string customFunction(string value);
+
     /// <summary>
     /// Links a UI control to its register, with optional conversion functions for reading and
     /// writing and a name shown in messages.
@@ -36,6 +42,7 @@ namespace QG40NConfiguratorTool
         public string supplyVoltage = "unknown";
         public string sensitiveAxes = "unknown";
         public string accelerationChip = "unknown";
+        public string firmwareVersion = "unknown";
 
         /// <summary>
         /// Sampling period, presumably in seconds (0.04 would be 25 Hz).

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Configurator.Core;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
 using static QG40NConfiguratorTool.ReferenceHeader;
@@ -185,11 +186,11 @@ namespace QG40NConfiguratorTool
             int x = 80, y = 60;
             int lineSpace = 3;
             int titleSize = 15;
-            XFont titleFont = new XFont("Verdana", titleSize, XFontStyle.Bold);
+            XFont titleFont = new XFont("Verdana", titleSize, XFontStyleEx.Bold);
             int textSize1 = 14;
-            XFont textFont1 = new XFont("Verdana", textSize1, XFontStyle.Regular);
+            XFont textFont1 = new XFont("Verdana", textSize1, XFontStyleEx.Regular);
             int textSize2 = 12;
-            XFont textFont2 = new XFont("Verdana", textSize2, XFontStyle.Regular);
+            XFont textFont2 = new XFont("Verdana", textSize2, XFontStyleEx.Regular);
             
             //File save menu.
             SaveFileDialog sfd = new SaveFileDialog()

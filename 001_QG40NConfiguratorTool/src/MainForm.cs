@@ -407,7 +407,7 @@ namespace QG40NConfiguratorTool
                     }
                     // Read on every pass. Whole numbers get one decimal, e.g. "5" becomes "5.0",
                     // and an empty result leaves the control untouched.
-                    if (text.flow == ControlFlow.cExecuteOnce)
+                    if (text.flow == ControlFlow.cIn)
                     {
                         value = ReadRegister(text.register);
                         if (text.inFunction != null)
@@ -772,6 +772,7 @@ namespace QG40NConfiguratorTool
             this.MaximizeBox = false;
             this.Name = "MainForm";
             this.Load += new System.EventHandler(this.MainForm_Load);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(MainForm_Close);
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();
             this.ResumeLayout(false);

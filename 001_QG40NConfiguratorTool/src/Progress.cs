@@ -3,6 +3,15 @@ using System;
 namespace QG40NConfiguratorTool
 {
     /// <summary>
+    /// One progress state: the bar value (0 to 100) and the status text.
+    /// </summary>
+    public class ProgressStatus
+    {
+        public int value;
+        public string Status;
+    }
+
+    /// <summary>
     /// Shared progress states for the main form; each pairs a progress bar value (0 to 100) with a
     /// status text.
     /// </summary>

@@ -584,7 +584,7 @@ namespace QG40NConfiguratorTool
             // Comp keeps the value from an earlier sensor.
             SetComposition();
 
-            if (Comp.registerList == null)
+            if (Comp?.registerList == null)
             {
                 return false;
             }
@@ -772,7 +772,7 @@ namespace QG40NConfiguratorTool
                 }
             }
 
-            if (Comp.registerList != null)
+            if (Comp?.registerList != null)
             {
                 SetFiles();
             }

@@ -3,6 +3,11 @@ using System.Windows.Forms;
 
 namespace QG40NConfiguratorTool
 {
+    public delegate void UpdateControl(Control c, string newText);
+    public delegate string GetControlText(Control c);
+    public delegate bool MatchingFunction(int index);
+    public delegate bool DisplayError(int index);
+
     /// <summary>
     /// Base class for input checks; subclasses set CheckError and DisplayErrorBox, and controls are
     /// added with a matching display text at the same index.

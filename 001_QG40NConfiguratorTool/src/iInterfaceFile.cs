@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using Configurator.Core;
 
 namespace QG40NConfiguratorTool
 {
@@ -11,7 +12,7 @@ namespace QG40NConfiguratorTool
         misc
     }
 
-    public enum controlFlow
+    public enum ControlFlow
     {
         cIn,
         cOut,
@@ -23,16 +24,16 @@ namespace QG40NConfiguratorTool
         public List<TextControl> TextControls = new List<TextControl>();
         public List<Control> visibleControls = new List<Control>();
 
-        public TextControl AddTextControl(Control tar, REG reg, controlFlow f)
+        public TextControl AddTextControl(Control tar, REG reg, ControlFlow f)
         {
             return AddTextControl(tar,reg, f, "");
             
         }
-        public TextControl AddTextControl(Control tar, REG reg,controlFlow f, string dName)
+        public TextControl AddTextControl(Control tar, REG reg,ControlFlow f, string dName)
         {
             return AddTextControl(tar, reg, null, null, f, dName);            
         }
-        public TextControl AddTextControl(Control tar, REG reg,customFunction fin, controlFlow f, string dName)
+        public TextControl AddTextControl(Control tar, REG reg,customFunction fin, ControlFlow f, string dName)
         {
             return AddTextControl(tar, reg, fin, null, f, dName);
         }
@@ -40,7 +41,7 @@ namespace QG40NConfiguratorTool
         /// Appends a new binding even when the same control is already bound. The returned item is
         /// the one just added.
         /// </summary>
-        public TextControl AddTextControl(Control tar, REG reg, customFunction fin, customFunction fout, controlFlow f,string dName)
+        public TextControl AddTextControl(Control tar, REG reg, customFunction fin, customFunction fout, ControlFlow f,string dName)
         {
             TextControls.Add(new TextControl()
             {

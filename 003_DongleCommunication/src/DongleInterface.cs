@@ -369,8 +369,8 @@ namespace DongleCommunication
             bool result = false;
 
             // If either 1 or 0, then base can be applied and therefore no scaling should apply
-            if (regNumber == 1f ||
-                regNumber == 0f)
+            if (factor == 1f ||
+                factor == 0f)
             {
                 result = WriteRegister(regNumber, value);
             }
@@ -611,7 +611,7 @@ namespace DongleCommunication
                         iFT260.WriteUart(message);
 
                         // Non-threadsafe wrapper around UART communication
-                        if (iFT260.ReadUART(ref answer))
+                        if (iFT260.ReadUART(out answer))
                         {
                             communicationSuccessful = true;
                             break;

@@ -196,6 +196,7 @@ namespace LoggerLib {
           // Runs whether or not the write happened, so entries that would push the file over
           // MaxFileSize are discarded.
           logData.Clear();
+          logDataLength = 0;
           fileMutex.ReleaseMutex();
         }
       }

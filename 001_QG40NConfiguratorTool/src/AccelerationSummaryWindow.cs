@@ -1,0 +1,6 @@
+namespace QG40NConfiguratorTool
+{
+    public partial class AccelerationSummaryWindow : InterfaceFile
+    {
+    }
+}
