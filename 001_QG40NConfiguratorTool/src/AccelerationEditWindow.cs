@@ -414,13 +414,13 @@ namespace QG40NConfiguratorTool
         /// </summary>
         public string CalculateSetPointMinOut(string s)
         {
-            int.TryParse(s, out int input);
+            float.TryParse(s, out float input);
             return (-input).ToString();
         }
 
         public string CalculateSetPointMaxOut(string s)
         {
-            int.TryParse(s, out int input);
+            float.TryParse(s, out float input);
             return input.ToString();
         }
 

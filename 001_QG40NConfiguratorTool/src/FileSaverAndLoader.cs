@@ -6,7 +6,9 @@ using System.Linq;
 using System.Windows.Forms;
 using Configurator.Core;
 using PdfSharp.Drawing;
+using PdfSharp.Fonts;
 using PdfSharp.Pdf;
+using PdfSharp.Snippets.Font;
 using static QG40NConfiguratorTool.ReferenceHeader;
 using static QG40NConfiguratorTool.Properties.Settings;
 
@@ -61,7 +63,7 @@ namespace QG40NConfiguratorTool
                 Progress.SetProgressBar(Progress.loading);
 
                 string filePath = ofd.FileName;
-                Default.ReadFromTxtDir = filePath;
+                Default.ReadFromTxtDir = Path.GetDirectoryName(filePath);
                 Default.Save();
 
                 //get the rows from the file (without line breaks).
@@ -157,7 +159,7 @@ namespace QG40NConfiguratorTool
             {
                 
                 string filePath = sfd.FileName;
-                Default.ReadFromTxtDir = filePath;
+                Default.ReadFromTxtDir = Path.GetDirectoryName(filePath);
                 Default.Save();
 
                 // sfd.OpenFile creates or overwrites the chosen file.
@@ -176,6 +178,12 @@ namespace QG40NConfiguratorTool
         private static void SaveDataToPDF()
         {
             
+            // Where the system has no fonts that PDFsharp can find (Linux), its fallback resolver
+            // serves them.
+            if (GlobalFontSettings.FallbackFontResolver == null)
+            {
+                GlobalFontSettings.FallbackFontResolver = new FailsafeFontResolver();
+            }
             PdfDocument document = new PdfDocument();
             document.Info.Title = "Sensor summary";
 
@@ -385,6 +393,13 @@ namespace QG40NConfiguratorTool
                 // settings.
                 if (textControl.flow == ControlFlow.cUpdateable)
                 {
+                    // The edit screen's boxes are read from the sensor only while it is shown;
+                    // from another screen the sensor's own raw value is saved.
+                    if (MainForm.currentWindow != MainForm.WindowType.configureWindow)
+                    {
+                        rowList.Add("w" + textControl.register.register + "=" + MainForm.ReadRegister(new REG(textControl.register.register)));
+                        continue;
+                    }
 
                     string value = "";
                     //Tell the REG that does modifications to the text, to modify. If it's a F to N and visa versa or a rad to deg.

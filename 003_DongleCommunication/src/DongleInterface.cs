@@ -415,10 +415,11 @@ namespace DongleCommunication
             // The value starts after the echoed "<command> > ". For command "r1017" and reply
             // "r1017 > 42", the markup is 8 characters long, the position is 8 and the result is
             // "42".
-            int position = answer.IndexOf(markup) + markup.Length;
-            // An echo with nothing after it puts the position at the end of the string and yields
-            // empty.
-            if (position > answer.Length - 1)
+            int echo = answer.IndexOf(markup);
+            int position = echo + markup.Length;
+            // A reply without the echo, such as "NO_ANSWER", or an echo with nothing after it
+            // yields empty.
+            if (echo < 0 || position > answer.Length - 1)
             {
                 logger.Warn($"ReadRegister malformed response. command={register}, answer={answer}");
                 return string.Empty;
