@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Configurator.Core;
-using QG40NConfiguratorTool.dataDefinitions;
 
 namespace QG40NConfiguratorTool
 {
