@@ -133,7 +133,8 @@ namespace Tests
 
             p.WaitFor(() => p["1013"] == "300" && p["1309"] == "1", "the two settings in the sensor");
             p.WaitFor(() => p.Text("AccelerationRangeTextBox") == "3.0", "the new range on the screen");
-            Assert.True(p.Ui(() => ((RadioButton)p.Screen.Controls.Find("Out2TypeInvRadioButton", true).Single()).Checked));
+            // The direction is bound after the range box, so it may come later in the same pass.
+            p.WaitFor(() => p.Ui(() => ((RadioButton)p.Screen.Controls.Find("Out2TypeInvRadioButton", true).Single()).Checked), "output 2 inverted");
         }
     }
 }
