@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using DongleCommunication;
+using FT260Wrapper;
 using Xunit;
 
 namespace Tests
@@ -118,6 +119,26 @@ namespace Tests
         public void ProbeRegisterAcceptsAnsweringSensor()
         {
             Assert.True(Start(Dual).ProbeRegister(1001));
+        }
+
+        [Fact]
+        public void ASensorThatStopsAnsweringGivesNothingToReadOrProbe()
+        {
+            var d = Start(Dual);
+            File.Delete(SensorFile);
+            Assert.Equal("", d.ReadRegister(1000));
+            Assert.False(d.ProbeRegister(1001));
+        }
+
+        [Fact]
+        public void InitUARTReportsAMissingDongle()
+        {
+            var uart = new FT260();
+            Assert.Equal(FT260.FT260_STATUS.FT260_DEVICE_NOT_FOUND, uart.InitUART(38400));
+            PlugSensor(Dual);
+            Environment.SetEnvironmentVariable("QG40N_SENSOR_FILE", SensorFile);
+            Assert.Equal(FT260.FT260_STATUS.FT260_OK, uart.InitUART(38400));
+            uart.CloseUART();
         }
 
         [Fact]

@@ -62,10 +62,18 @@ namespace Tests
         }
 
         [Fact]
+        public void AFractionalRangeInTheNameKeepsItsDecimals()
+        {
+            p.Connect("dual-inclination-switching", "1000=QG40N-DHXY-22.5-ASP-M12-24V");
+            Assert.Equal(22.5f, ReferenceHeader.connectedSensor.maxMeasuringRange);
+        }
+
+        [Fact]
         public void AnUnknownSensorEndsInUnknownSensorAndThePollingGoesOn()
         {
+            // After a known sensor, whose composition must not carry over.
+            p.Connect("dual-inclination-switching");
             p.Unplug();
-            ReferenceHeader.Comp = null;
             p.Plug("dual-inclination-switching", "1000=QG40N-DHXY-045-CAN-M12-24V");
             p.WaitFor(() => MainForm.MW.State == "Unknown sensor", "Unknown sensor");
             Assert.Equal(MainForm.WindowType.mainWindow, MainForm.currentWindow);

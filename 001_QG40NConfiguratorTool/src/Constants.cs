@@ -43,10 +43,10 @@ namespace QG40NConfiguratorTool
         public static REG zeroValueOld1 = new REG(1024, 0.01f);
         public static REG zeroValueOld2 = new REG(1025, 0.01f);
         /// <summary>
-        /// Register 1024 appears twice here and register 1025 is shared with zeroValueNew1, so
-        /// writing one of these also changes the other.
+        /// Registers 1025 and 1026 are shared with zeroValueNew1 and zeroValueNew2, so writing one
+        /// of these also changes the other.
         /// </summary>
-        public static REG zeroValueOld3 = new REG(1024, 0.01f);
+        public static REG zeroValueOld3 = new REG(1026, 0.01f);
         public static REG zeroLimitNewX = new REG(1020, 0.01f);
         public static REG zeroLimitNewY = new REG(1021, 0.01f);
         public static REG zeroLimitNewZ = new REG(1022, 0.01f);

@@ -107,17 +107,18 @@ namespace QG40NConfiguratorTool
                         }
 
                         // Registers not found in canWriteList keep canReadAndWrite true and are
-                        // still written; only a listed read-only register stops the load.
-                        if (canReadAndWrite)
+                        // still written; only a listed read-only register or a register that is no
+                        // number stops the load.
+                        if (canReadAndWrite && Int32.TryParse(registerToWrite, out int register))
                         {
                             //loading the value
-                            MainForm.WriteRegister(new REG(Int32.Parse(registerToWrite)), valueToWrite);
+                            MainForm.WriteRegister(new REG(register), valueToWrite);
                         }
                         else
                         {
-                            //the register is read only, so no further values are written.
+                            //the register is read only or no number, so no further values are written.
                             writingError = true;
-                            // Lines written before the read-only register stay written, so the
+                            // Lines written before the failing register stay written, so the
                             // sensor can be left partly configured.
                             break;
                         }

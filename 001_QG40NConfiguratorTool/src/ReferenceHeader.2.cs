@@ -409,13 +409,11 @@ namespace QG40NConfiguratorTool
                     }
                     outputIndex++;
                 }
-                // Keeps only digits, '.' and ',' of the third name part, then turns '.' into ','
-                // before a culture-dependent parse. Under a culture whose decimal separator is
-                // '.', "22,5" would parse as 225 or fail, so the angle depends on the machine's
-                // regional settings.
+                // Keeps only digits, '.' and ',' of the third name part, then turns ',' into '.'
+                // before an invariant parse, so "22,5" and "22.5" both give 22.5.
                 string strAngle = (new string(substrings[2].Where(c => char.IsDigit(c) || c == '.' || c == ',').ToArray()));
-                strAngle = strAngle.Replace('.', ',');
-                result &= float.TryParse(strAngle, out float angle);
+                strAngle = strAngle.Replace(',', '.');
+                result &= float.TryParse(strAngle, NumberStyles.Any, CultureInfo.InvariantCulture, out float angle);
                 if (!result)
                 {
                     return false;
@@ -470,7 +468,7 @@ namespace QG40NConfiguratorTool
 
                 SetComposition();
 
-                if (Comp.registerList == null)
+                if (Comp?.registerList == null)
                 {
                     return false; // This means that the output has not been found
                 }
@@ -628,12 +626,11 @@ namespace QG40NConfiguratorTool
         }
 
         /// <summary>
-        /// Comp is only replaced on a match, so for an unmatched family, type or output it keeps
-        /// the previous composition. For example, with no earlier match a null Comp throws at the
-        /// register list check.
+        /// Comp is only set on a match, so for an unmatched family, type or output it is null.
         /// </summary>
         public static void SetComposition()
         {
+            Comp = null;
             if (connectedSensor.family.Contains("QG40N") || connectedSensor.family.Contains("QG40NE"))
             {
                 if (connectedSensor.type == "I" || connectedSensor.type == "D")  // I (inclino) or D(Dual inclino)
@@ -659,7 +656,7 @@ namespace QG40NConfiguratorTool
                     }
                 }
             }
-            if (!(Comp.registerList == null))
+            if (!(Comp?.registerList == null))
             {
                 SetFiles();
             }

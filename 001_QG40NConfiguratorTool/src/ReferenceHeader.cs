@@ -519,8 +519,8 @@ namespace QG40NConfiguratorTool
 
             // READ MAXIMUM RANGE
             string maximumRange = new string(sensorNameSubstring[2].Where(c => char.IsDigit(c) || c == '.' || c == ',').ToArray());
-            maximumRange = maximumRange.Replace('.', ',');
-            successfulReading &= float.TryParse(maximumRange, out float maxMeasuringRangeParsed);
+            maximumRange = maximumRange.Replace(',', '.');
+            successfulReading &= float.TryParse(maximumRange, NumberStyles.Any, CultureInfo.InvariantCulture, out float maxMeasuringRangeParsed);
             if (!successfulReading)
             {
                 return false;
@@ -580,8 +580,8 @@ namespace QG40NConfiguratorTool
                 connectedSensor.supplyVoltage = sensorNameSubstring[outputTypeMinimumPos + 2];
             }
 
-            // SetComposition reassigns Comp only when family, type and output match. Otherwise
-            // Comp keeps the value from an earlier sensor.
+            // SetComposition sets Comp only when family, type and output match. Otherwise Comp is
+            // null.
             SetComposition();
 
             if (Comp?.registerList == null)
@@ -734,10 +734,11 @@ namespace QG40NConfiguratorTool
         /// <summary>
         /// Any family containing "QG40N" qualifies, which includes QG40NE. Analog outputs select
         /// the DAC or acceleration composition, and switching outputs select a tilt one. Other
-        /// outputs, such as CAN, leave Comp as it was.
+        /// outputs, such as CAN, leave Comp null.
         /// </summary>
         public static void SetComposition()
         {
+            Comp = null;
             if (connectedSensor.family.Contains("QG40N") ||
                 connectedSensor.family.Contains("QG40NE"))
             {

@@ -66,12 +66,12 @@ namespace QG40NConfiguratorTool
         }
 
         /// <summary>
-        /// Clears only the controls, so displayTexts keeps its entries and later AddControl calls
-        /// shift the pairing between the two lists.
+        /// Clears the controls and their display texts, so later AddControl calls pair up anew.
         /// </summary>
         public void Close()
         {
             myControls.Clear();
+            displayTexts.Clear();
         }
     }
 }

@@ -400,8 +400,8 @@ namespace Configurator.Core
             canWriteList.Add(staticLPFEnable2);
             canWriteList.Add(staticLPFEnable3);
 
-            MType1 = new REG(1006);
-            MType2 = new REG(1007);
+            MType1 = new REG(1006, 1f, true);
+            MType2 = new REG(1007, 1f, true);
         }
     }
 

@@ -227,7 +227,7 @@ namespace DongleCommunication
                             comm += regNumber.ToString();
                             string answer;
                             SendAndReceiveDongle(comm, out answer);
-                            ret = !answer.Contains("timeout") && answer != "> ?";
+                            ret = !answer.Contains("timeout") && answer != "> ?" && answer != "NO_ANSWER";
                             if (ret)
                                 break;
                         }
@@ -260,8 +260,9 @@ namespace DongleCommunication
                             {
                                 //D7m-62 3305 > r0= 0x0   = 0x0
                                 var ftd = cmd + " > ";
-                                int pos = ret.IndexOf(ftd) + ftd.Length;
-                                if (pos > (ret.Length - 1))
+                                int echo = ret.IndexOf(ftd);
+                                int pos = echo + ftd.Length;
+                                if (echo < 0 || pos > (ret.Length - 1))
                                 {
                                     logger.Warn(cmd + ", answer: " + ret);
                                     ret = "";

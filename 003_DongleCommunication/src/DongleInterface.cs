@@ -315,9 +315,9 @@ namespace DongleCommunication
                     string answer;
                     SendAndReceiveDongle(command, out answer);
 
-                    // Only a timeout or an exact "> ?" rejects, so "NO_ANSWER" counts as valid.
+                    // A timeout, an exact "> ?" or no answer at all ("NO_ANSWER") rejects.
                     // Each send already retries 5 times, giving up to 15 writes.
-                    if (!answer.Contains("timeout") && answer != "> ?")
+                    if (!answer.Contains("timeout") && answer != "> ?" && answer != "NO_ANSWER")
                     {
                         valid = true;
                         break;
@@ -561,7 +561,7 @@ namespace DongleCommunication
         }
 
         /// <summary>
-        /// True only means the mutex was taken and the write returned; no reply is read.
+        /// True only means the mutex was taken and the device took the message; no reply is read.
         /// </summary>
         private bool SendDongle(string message, int waitTime = 0)
         {
@@ -570,9 +570,8 @@ namespace DongleCommunication
             {
                 try
                 {
-                    iFT260.WriteUart(message);
+                    writeAcquired = iFT260.WriteUart(message);
                     Thread.Sleep(waitTime);
-                    writeAcquired = true;
                 }
                 finally
                 {

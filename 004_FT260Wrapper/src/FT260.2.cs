@@ -199,7 +199,8 @@ namespace FT260Wrapper
         /// Initializes the UART channel
         /// </summary>
         /// <param name="baud">Baudrate used for the communication</param>
-        public void InitUART(uint baud)
+        /// <returns>FT260_OK, or the status of the first call that failed; the calls after it are not made</returns>
+        public FT260_STATUS InitUART(uint baud)
         {
             uint numDevices = 0;
             handle = new IntPtr(0);
@@ -211,29 +212,32 @@ namespace FT260Wrapper
             conf.breaking = 0;
             conf.parity = 0;
 
-            FT260_CreateDeviceList(ref numDevices);
+            FT260_STATUS status = FT260_CreateDeviceList(ref numDevices);
             // Opens index 0, the first attached device with this vendor and product id.
-            FT260_OpenByVidPid(0x403, 0x6030, 0, ref handle);
+            if (status == FT260_STATUS.FT260_OK) status = FT260_OpenByVidPid(0x403, 0x6030, 0, ref handle);
             
             // UART_Init comes before the line settings below, which all act on the UART it sets
             // up.
-            FT260_UART_Init(handle);
+            if (status == FT260_STATUS.FT260_OK) status = FT260_UART_Init(handle);
             // TX_ACTIVE lets the chip itself switch the RS485 driver between sending and
             // receiving.
-            FT260_SelectGpioAFunction(handle, FT260_GPIOA_Pin.FT260_GPIOA_TX_ACTIVE); //pin 1 will act as a write/read switch for a driver
-            FT260_UART_SetFlowControl(handle, FT260_UART_Mode.FT260_UART_XON_XOFF_MODE);
-            FT260_UART_SetBaudRate(handle, baud);
-            FT260_UART_SetDataCharacteristics(handle, FT260_Data_Bit.FT260_DATA_BIT_8, FT260_Stop_Bit.FT260_STOP_BITS_1, FT260_Parity.FT260_PARITY_NONE);
-            FT260_UART_SetBreakOff(handle);
+            if (status == FT260_STATUS.FT260_OK) status = FT260_SelectGpioAFunction(handle, FT260_GPIOA_Pin.FT260_GPIOA_TX_ACTIVE); //pin 1 will act as a write/read switch for a driver
+            if (status == FT260_STATUS.FT260_OK) status = FT260_UART_SetFlowControl(handle, FT260_UART_Mode.FT260_UART_XON_XOFF_MODE);
+            if (status == FT260_STATUS.FT260_OK) status = FT260_UART_SetBaudRate(handle, baud);
+            if (status == FT260_STATUS.FT260_OK) status = FT260_UART_SetDataCharacteristics(handle, FT260_Data_Bit.FT260_DATA_BIT_8, FT260_Stop_Bit.FT260_STOP_BITS_1, FT260_Parity.FT260_PARITY_NONE);
+            if (status == FT260_STATUS.FT260_OK) status = FT260_UART_SetBreakOff(handle);
 
-            FT260_UART_GetConfig(handle, ref conf);
+            if (status == FT260_STATUS.FT260_OK) status = FT260_UART_GetConfig(handle, ref conf);
+            baudRate = conf.baud_rate;
+            return status;
         }
 
         /// <summary>
         /// Sends a message to FT260
         /// </summary>
         /// <param name="message">The message that should be send</param>
-        public void WriteUart(String message)
+        /// <returns>true if the device took the message</returns>
+        public bool WriteUart(String message)
         {
             // Logged before the carriage return is appended, so the log shows the command without
             // its terminator.
@@ -256,15 +260,15 @@ namespace FT260Wrapper
                 // memory pointer.
                 try
                 {
-                    FT260_UART_Write(handle, lpBuffer, lenBuffer, lenToWrite, ref bytesWritten);
+                    return FT260_UART_Write(handle, lpBuffer, lenBuffer, lenToWrite, ref bytesWritten) == FT260_STATUS.FT260_OK;
                 }
                 catch (AccessViolationException) 
                 {
-                    return;
+                    return false;
                 }
                 catch (FormatException)
                 {
-                    return;
+                    return false;
                 }
             }
             finally

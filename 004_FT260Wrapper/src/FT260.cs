@@ -339,7 +339,8 @@ namespace FT260Wrapper
         /// Initializes the UART interface of the FT260 device. 
         /// </summary>
         /// <param name="baud">given baud rate for the data communication</param>
-        public void InitUART(uint baud)
+        /// <returns>FT260_OK, or the status of the first call that failed; the calls after it are not made</returns>
+        public FT260_STATUS InitUART(uint baud)
         {
             uint devNum = 0;
             FT260.UartConfig cfg;
@@ -357,20 +358,22 @@ namespace FT260Wrapper
 
 
             // The device list has to be built before any open call.
-            FT260_CreateDeviceList(ref devNum);
+            FT260_STATUS status = FT260_CreateDeviceList(ref devNum);
             // Index 0 opens the first device that matches this vendor and product id. The returned
             // handle is used by every later call on this instance.
-            FT260_OpenByVidPid(0x0403, 0x6030, 0, ref handle);
+            if (status == FT260_STATUS.FT260_OK) status = FT260_OpenByVidPid(0x0403, 0x6030, 0, ref handle);
             // UART init must come before the flow control, baud rate and frame settings that
             // follow.
-            FT260_UART_Init(handle);
-            FT260_SelectGpioAFunction(handle, FT260_GPIOA_Pin.FT260_GPIOA_TX_ACTIVE);
-            FT260_UART_SetFlowControl(handle, FT260_UART_Mode.FT260_UART_XON_XOFF_MODE);
-            FT260_UART_SetBaudRate(handle, baud);
+            if (status == FT260_STATUS.FT260_OK) status = FT260_UART_Init(handle);
+            if (status == FT260_STATUS.FT260_OK) status = FT260_SelectGpioAFunction(handle, FT260_GPIOA_Pin.FT260_GPIOA_TX_ACTIVE);
+            if (status == FT260_STATUS.FT260_OK) status = FT260_UART_SetFlowControl(handle, FT260_UART_Mode.FT260_UART_XON_XOFF_MODE);
+            if (status == FT260_STATUS.FT260_OK) status = FT260_UART_SetBaudRate(handle, baud);
             // Sets 8 data bits, 1 stop bit and no parity.
-            FT260_UART_SetDataCharacteristics(handle, FT260_Data_Bit.FT260_DATA_BIT_8, FT260_Stop_Bit.FT260_STOP_BITS_1, FT260_Parity.FT260_PARITY_NONE);
-            FT260_UART_SetBreakOff(handle);
-            FT260_UART_GetConfig(handle, ref cfg);
+            if (status == FT260_STATUS.FT260_OK) status = FT260_UART_SetDataCharacteristics(handle, FT260_Data_Bit.FT260_DATA_BIT_8, FT260_Stop_Bit.FT260_STOP_BITS_1, FT260_Parity.FT260_PARITY_NONE);
+            if (status == FT260_STATUS.FT260_OK) status = FT260_UART_SetBreakOff(handle);
+            if (status == FT260_STATUS.FT260_OK) status = FT260_UART_GetConfig(handle, ref cfg);
+            baudRate = cfg.baud_rate;
+            return status;
         }
 
 
@@ -378,7 +381,8 @@ namespace FT260Wrapper
         /// sends given message by UART interface
         /// </summary>
         /// <param name="message">message to send</param>
-        public void WriteUart(string message)
+        /// <returns>true if the device took the message</returns>
+        public bool WriteUart(string message)
         {
             // The message is logged before the carriage return is added.
             logger.Trace("WriteUART: " + message);
@@ -409,13 +413,15 @@ namespace FT260Wrapper
                 {
                     // The buffer length and the byte count to write are the same, so the whole
                     // message, including the carriage return, is offered in a single call.
-                    FT260_UART_Write(handle, bytes, bufferLen, tmpLen, ref bytesWritten);
+                    return FT260_UART_Write(handle, bytes, bufferLen, tmpLen, ref bytesWritten) == FT260_STATUS.FT260_OK;
                 }
                 catch (AccessViolationException)
                 {
+                    return false;
                 }
                 catch (FormatException)
                 {
+                    return false;
                 }
 
             }

@@ -175,26 +175,24 @@ namespace LoggerLib {
         if (MaxFileSize < 0 || targetFileSize + logDataLength < MaxFileSize * 1024 * 1024) {
           // Try to receive the lock
           if (fileMutex.WaitOne((int)MaximumFileWaitTime)) {
-            // Write the file.
-            StreamWriter writer = File.AppendText(fileName);
+            try {
+              // Write the file.
+              using (StreamWriter writer = File.AppendText(fileName)) {
+                // Pending entries are written in the order they were logged.
+                foreach (string log in logData) writer.Write(log);
+              }
 
-            // Pending entries are written in the order they were logged.
-            foreach (string log in logData) writer.Write(log);
-
-            writer.Close();
-
-            // Reset
-            logDataLength = 0;
-
-            // Release the lock.
-            fileMutex.ReleaseMutex();
+              // Reset, under the same lock as the write, so entries logged meanwhile wait for the
+              // next update.
+              logData.Clear();
+              logDataLength = 0;
+            } finally {
+              // Release the lock.
+              fileMutex.ReleaseMutex();
+            }
           }
-        }
-
-        // Clear the logs. (Even if they aren't commited to the file.)
-        if (fileMutex.WaitOne((int)MaximumFileWaitTime)) {
-          // Runs whether or not the write happened, so entries that would push the file over
-          // MaxFileSize are discarded.
+        } else if (fileMutex.WaitOne((int)MaximumFileWaitTime)) {
+          // Clear the logs that would push the file over MaxFileSize. (They aren't commited to the file.)
           logData.Clear();
           logDataLength = 0;
           fileMutex.ReleaseMutex();
@@ -223,8 +221,8 @@ namespace LoggerLib {
     private void InitializeLogger(string fileName, bool timeStamp) {
 
       // The time is written with semicolons, and the date follows the current culture's short date
-      // format.
-      if (timeStamp) file = DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToString("HH;mm;") + " - " + fileName;
+      // format, with '-' for any '/' so that the date makes no folders.
+      if (timeStamp) file = DateTime.Now.ToShortDateString().Replace('/', '-') + " " + DateTime.Now.ToString("HH;mm;") + " - " + fileName;
       else file = fileName;
 
       // The extension is only added when the name has no dot at all, so a name like "a.b" keeps no
@@ -249,7 +247,8 @@ namespace LoggerLib {
     /// </summary>
     /// <param name="data">Data to be printed.</param>
     private void Log(object data) {
-      string printable = data.ToString();
+      // A null property is logged as empty.
+      string printable = data?.ToString() ?? "";
       // When the lock is not acquired within MaximumFileWaitTime, the text is dropped rather than
       // queued.
       if (fileMutex.WaitOne((int)MaximumFileWaitTime)) {
