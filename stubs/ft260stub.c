@@ -1,6 +1,6 @@
 /*
  * Stand-in for the FT260 USB dongle and the QG40N sensor behind it (not FTDI's LibFT260).
- * It exports the LibFT260 functions that 004_FT260Wrapper/src/FT260.cs declares (mapped by
+ * It exports the LibFT260 functions that FT260Wrapper/src/FT260.cs declares (mapped by
  * FT260Wrapper.dll.config) and answers the dongle's text protocol as DongleInterface.cs speaks it;
  * every command and every reply ends with '\r'.
  *
