@@ -188,21 +188,21 @@ namespace QG40NConfiguratorTool
 
         private void SaveToSensorButton_Click(object sender, EventArgs e)
         {
-            bool errorsFound = true;
+            bool validToSave = true;
             int numberToUpdate = 0;
 
             // The acceleration range may not exceed the connected sensor's maximum measuring
             // range.
-            MaximumValueExceededError ff = new MaximumValueExceededError(MainForm.UpdateTextBox, MainForm.GetTextBoxText);
-            ff.AddControl(AccelerationRangeTextBox, "Acceleration range output 1");
-            ff.MaxValue = ReferenceHeader.connectedSensor.maxMeasuringRange;
+            MaximumValueExceededError maxError = new MaximumValueExceededError(MainForm.UpdateTextBox, MainForm.GetTextBoxText);
+            maxError.AddControl(AccelerationRangeTextBox, "Acceleration range output 1");
+            maxError.MaxValue = ReferenceHeader.connectedSensor.maxMeasuringRange;
 
-            NotDivisibleError n = new NotDivisibleError(MainForm.UpdateTextBox, MainForm.GetTextBoxText);
-            n.StepSize = 22;
+            NotDivisibleError stepError = new NotDivisibleError(MainForm.UpdateTextBox, MainForm.GetTextBoxText);
+            stepError.StepSize = 22;
 
             // The non-short-circuit & runs every check, so each validator reports its errors even
             // when another one fails.
-            if (errorsFound & n.CheckErrors() & ff.CheckErrors())
+            if (validToSave & stepError.CheckErrors() & maxError.CheckErrors())
             {
                 // Disabled before the upload starts. SetupWindow enables them again.
                 MainForm.Disable(CloseButton);
@@ -452,14 +452,14 @@ namespace QG40NConfiguratorTool
 
         private void TrackBar1_Scroll(object sender, EventArgs e)
         {
-            string N = "Filter disabled";
+            string text = "Filter disabled";
             int value = MainForm.GetTrackBarValue(trackBar1);
             if (value != 0)
             {
                 // "N2" uses the current culture, so the separator may be a comma, e.g. "0,50Hz".
-                N = GlobalMethods.NtoF((int)trackBarPoints.ElementAt(value)).ToString("N2") + "Hz";
+                text = GlobalMethods.NtoF((int)trackBarPoints.ElementAt(value)).ToString("N2") + "Hz";
             }
-            MainForm.UpdateTextBox(FilterCutOffFrequencyLabel, N);
+            MainForm.UpdateTextBox(FilterCutOffFrequencyLabel, text);
         }
     }
 }

@@ -45,7 +45,7 @@ namespace QG40NConfiguratorTool
         public string firmwareVersion = "unknown";
 
         /// <summary>
-        /// Sampling period, presumably in seconds (0.04 would be 25 Hz).
+        /// Sampling period in seconds (0.04 is 25 Hz).
         /// </summary>
         public float sampleTime = 0.04f;
 

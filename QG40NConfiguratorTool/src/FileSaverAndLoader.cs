@@ -67,7 +67,7 @@ namespace QG40NConfiguratorTool
                 Default.Save();
 
                 //get the rows from the file (without line breaks).
-                string[] fileRows = System.IO.File.ReadAllLines(ofd.FileName.ToString());
+                string[] fileRows = System.IO.File.ReadAllLines(ofd.FileName);
                 
                 string registerToWrite;
                 string valueToWrite;
@@ -421,11 +421,11 @@ namespace QG40NConfiguratorTool
                     // parse is saved unchanged.
                     if (textControl.register.factor != 1 && textControl.register.factor != 0)
                     {
-                        float intValue;
-                        if (float.TryParse(value, out intValue))
+                        float floatValue;
+                        if (float.TryParse(value, out floatValue))
                         {
-                            intValue = intValue / textControl.register.factor;
-                            value = intValue.ToString();
+                            floatValue = floatValue / textControl.register.factor;
+                            value = floatValue.ToString();
                         }
                     }
                     

@@ -522,16 +522,16 @@ namespace QG40NConfiguratorTool
         public static bool InitSensor() //Returns when the sensorname is recognized, stops if dongle is diconnected
         {
             NLog.Logger logger = NLog.LogManager.GetCurrentClassLogger();
-            bool sensorErr = false;
-            for(int i = 0 ; i < SENSOR_ANALYSIS_TRIES && sensorErr == false ; i++)
+            bool found = false;
+            for(int i = 0 ; i < SENSOR_ANALYSIS_TRIES && found == false ; i++)
             {
-                sensorErr = ReferenceHeader.IdentifySensor();
-                if (sensorErr == false)
+                found = ReferenceHeader.IdentifySensor();
+                if (found == false)
                 {
                     logger.Warn("Sensor name not recognized!");
                 }
             }
-            return sensorErr;
+            return found;
         }
 
         /// <summary>
@@ -909,14 +909,14 @@ namespace QG40NConfiguratorTool
             UpdateFields();
         }
 
-        public static void ChangeUIContainer(UserControl UserControlType)
+        public static void ChangeUIContainer(UserControl userControl)
         {
             try
             {
                 f.Invoke(new MethodInvoker(() => {
                     // The container holds exactly one user control at a time.
                     f.UIContainer.Controls.Clear();
-                    f.UIContainer.Controls.Add(UserControlType);
+                    f.UIContainer.Controls.Add(userControl);
                     f.UIContainer.Invalidate();
                 }));
             }

@@ -38,8 +38,6 @@ namespace QG40NConfiguratorTool
         private bool DisplayError(int index)
         {
             bool shouldOverwrite = true;
-            int val;
-            int.TryParse(GetFunction(myControls[index]).Replace(',', '.') , NumberStyles.Any, CultureInfo.InvariantCulture , out val);
 
             if(MessageBox.Show("The value set for " + displayTexts[index] + " exceeds the sensors maximum value of " + MaxValue.ToString("0.0") + ". Do you wish to change the value to " + MaxValue.ToString() + "?", "", MessageBoxButtons.YesNo) == DialogResult.Yes)
             {

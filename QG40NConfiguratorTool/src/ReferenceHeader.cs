@@ -339,9 +339,9 @@ namespace QG40NConfiguratorTool
             {
                 // On a known platform the values 1, 2 and 3 map to BMA180, BMA280 and BMA456. Any
                 // other reply leaves accelerationChip as it was.
-                string sensorPlatform = MainForm.ReadRegister(new Configurator.Core.REG(8000));
+                string acceleroChip = MainForm.ReadRegister(new Configurator.Core.REG(8000));
 
-                switch (sensorPlatform)
+                switch (acceleroChip)
                 {
                     case "1":
                         connectedSensor.accelerationChip = "BMA180";
@@ -530,10 +530,10 @@ namespace QG40NConfiguratorTool
             if (connectedSensor.doubleAngle)
             {
                 // A segment 3 without digits parses to 0, which never replaces the range.
-                int.TryParse(new string(sensorNameSubstring[3].Where(c => char.IsDigit(c)).ToArray()), out int tested);
-                if (tested > maxMeasuringRangeParsed)
+                int.TryParse(new string(sensorNameSubstring[3].Where(c => char.IsDigit(c)).ToArray()), out int doubleAngleRange);
+                if (doubleAngleRange > maxMeasuringRangeParsed)
                 {
-                    maxMeasuringRangeParsed = tested;
+                    maxMeasuringRangeParsed = doubleAngleRange;
                 }
             }
 
@@ -867,8 +867,8 @@ namespace QG40NConfiguratorTool
                 // parse, becomes 0 and so gets "±22.5°".
                 if (connectedSensor.type == "I" || connectedSensor.type == "D")
                 {
-                    int.TryParse(result, out int res_dum);
-                    if (res_dum != 360)
+                    int.TryParse(result, out int measuringRangeInt);
+                    if (measuringRangeInt != 360)
                     {
                         result = "±" + result + "°";
                     }

@@ -219,13 +219,12 @@ namespace QG40NConfiguratorTool
             MainForm.MakeVisible(UserFieldTextBox);
 
             //low pass filter
-            int a = (int)GlobalMethods.FtoN(0.01f);
-            int g = a;
-            trackBarPoints = new List<float> { a };
-            while (g != 0)
+            int N = (int)GlobalMethods.FtoN(0.01f);
+            trackBarPoints = new List<float> { N };
+            while (N != 0)
             {
-                g = (int)GlobalMethods.FtoN((float)Math.Round(GlobalMethods.NtoF(g) + 0.01, 2));
-                trackBarPoints.Add(g);
+                N = (int)GlobalMethods.FtoN((float)Math.Round(GlobalMethods.NtoF(N) + 0.01, 2));
+                trackBarPoints.Add(N);
             }
             // After reversing, index 0 holds that 0 (shown as "Filter disabled") and the last
             // index holds FtoN(0.01). Slider position is the index into this list.
@@ -295,14 +294,14 @@ namespace QG40NConfiguratorTool
             return MainForm.GetTextBoxText(AlarmDelayOffTimeSW3TextBox);
         }
 
-        public int CheckIfBandEnabled(int dummy)
+        public int CheckIfBandEnabled(int value)
         {
             // Any positive value becomes 1; zero and negatives come back unchanged.
-            if (dummy > 0)
+            if (value > 0)
             {
-                dummy = 1;
+                value = 1;
             }
-            return dummy;
+            return value;
         }
         public string GetN(string dummy)
         {
@@ -369,20 +368,20 @@ namespace QG40NConfiguratorTool
             // Upper limit shared by all six on/off delay boxes.
             MaxTimingError.MaxValue = maxDelayTime;
 
-            // Delays must be multiples of StepSize, 40 here, despite the variable name. For
+            // Delays must be multiples of StepSize, 40 here, the delay registers' factor. For
             // example 120 passes and 130 fails.
-            NotDivisibleError NotDiv41TimingError = new NotDivisibleError(MainForm.UpdateTextBox, MainForm.GetTextBoxText) { StepSize = 40 };
+            NotDivisibleError NotDiv40TimingError = new NotDivisibleError(MainForm.UpdateTextBox, MainForm.GetTextBoxText) { StepSize = 40 };
             NotDivisibleError NotDiv22TimingError = new NotDivisibleError(MainForm.UpdateTextBox, MainForm.GetTextBoxText) { StepSize = 22 };
-            NotDiv41TimingError.AddControl(AlarmDelayOnTimeSW1TextBox, "Alarm delay on time output 1");
-            NotDiv41TimingError.AddControl(AlarmDelayOffTimeSW1TextBox, "Alarm delay off time output 1");
-            NotDiv41TimingError.AddControl(AlarmDelayOnTimeSW2TextBox, "Alarm delay on time output 2");
-            NotDiv41TimingError.AddControl(AlarmDelayOffTimeSW2TextBox, "Alarm delay off time output 2");
-            NotDiv41TimingError.AddControl(AlarmDelayOnTimeSW3TextBox, "Alarm delay on time output 3");
-            NotDiv41TimingError.AddControl(AlarmDelayOffTimeSW3TextBox, "Alarm delay off time output 3");
+            NotDiv40TimingError.AddControl(AlarmDelayOnTimeSW1TextBox, "Alarm delay on time output 1");
+            NotDiv40TimingError.AddControl(AlarmDelayOffTimeSW1TextBox, "Alarm delay off time output 1");
+            NotDiv40TimingError.AddControl(AlarmDelayOnTimeSW2TextBox, "Alarm delay on time output 2");
+            NotDiv40TimingError.AddControl(AlarmDelayOffTimeSW2TextBox, "Alarm delay off time output 2");
+            NotDiv40TimingError.AddControl(AlarmDelayOnTimeSW3TextBox, "Alarm delay on time output 3");
+            NotDiv40TimingError.AddControl(AlarmDelayOffTimeSW3TextBox, "Alarm delay off time output 3");
 
             // Single & rather than && makes every checker run and report even after one has
             // failed. NotDiv22TimingError has no controls added, so it checks nothing.
-            if (ValidToSave & NotDiv22TimingError.CheckErrors() & MaxAlarmError.CheckErrors() & MaxTimingError.CheckErrors() & NotDiv41TimingError.CheckErrors())
+            if (ValidToSave & NotDiv22TimingError.CheckErrors() & MaxAlarmError.CheckErrors() & MaxTimingError.CheckErrors() & NotDiv40TimingError.CheckErrors())
             {
                 // These buttons stay disabled while the upload runs; the earlier checks only touch
                 // the progress bar.
@@ -395,16 +394,16 @@ namespace QG40NConfiguratorTool
                     // uploads. A bound one uploads only if Enabled. That is false inside a
                     // disabled Switch group, so alarms of unused outputs are skipped while their
                     // warning mirrors still go.
-                    bool show = textControl.target == null;
-                    if (!show)
+                    bool upload = textControl.target == null;
+                    if (!upload)
                     {
-                        show |= textControl.target.Enabled;
+                        upload |= textControl.target.Enabled;
                     }
                     // Only cUpdateable entries count; the cIn function labels are never flagged
                     // for upload.
                     if (textControl.flow == ControlFlow.cUpdateable)
                     {
-                        if (show)
+                        if (upload)
                         {
                             textControl.canUpload = true;
                             nChanges++;
