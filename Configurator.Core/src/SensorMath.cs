@@ -20,7 +20,7 @@ namespace Configurator.Core
         /// </summary>
         private static float TauToN(float tau, float sampleTime)
         {
-            float a = (float)sampleTime/(float)tau;
+            float a = sampleTime/tau;
             return -0.5f +0.5f * (float)Math.Sqrt(1 - 2/(Math.Cos(a)-1));
         }
 

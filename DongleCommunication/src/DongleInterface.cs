@@ -171,7 +171,7 @@ namespace DongleCommunication
         /// <returns>Version of the sensor software or emulator (RPI)</returns>
         public string GetSensorVersion()
         {
-            return ReadRegister(8888);
+            return ReadRegister(SensorRegisters.SensorVersion);
         }
 
         /// <summary>
@@ -180,7 +180,7 @@ namespace DongleCommunication
         /// </summary>
         public void UpdateErrors()
         {
-            string answer = ReadRegister(1017);
+            string answer = ReadRegister(SensorRegisters.ErrorStatus);
             if (answer != null)
             {
                 // Empty or non-numeric answers are skipped, and 0 means no error. Every nonzero
@@ -409,9 +409,9 @@ namespace DongleCommunication
             return writeSuccessful;
         }
 
-        private static string ExtractRegisterValue(string register, string answer)
+        private static string ExtractRegisterValue(string command, string answer)
         {
-            string markup = register + " > ";
+            string markup = command + " > ";
             // The value starts after the echoed "<command> > ". For command "r1017" and reply
             // "r1017 > 42", the markup is 8 characters long, the position is 8 and the result is
             // "42".
@@ -421,7 +421,7 @@ namespace DongleCommunication
             // yields empty.
             if (echo < 0 || position > answer.Length - 1)
             {
-                logger.Warn($"ReadRegister malformed response. command={register}, answer={answer}");
+                logger.Warn($"ReadRegister malformed response. command={command}, answer={answer}");
                 return string.Empty;
             }
 

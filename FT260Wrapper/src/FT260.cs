@@ -459,8 +459,7 @@ namespace FT260Wrapper
         public bool ReadUART()
         {
             // The reply text is discarded; only the success flag is returned.
-            string tmpOut = null;
-            return ReadUART(out tmpOut);
+            return ReadUART(out _);
         }
 
 
@@ -528,8 +527,8 @@ namespace FT260Wrapper
                     if (tmpResult.Contains('\r'))
                     {
                         // Anything after the first carriage return in this chunk is dropped and is
-                        // not kept for the next call. IndexOf already returns an int.
-                        int cutPosition = Convert.ToInt32(tmpResult.IndexOf('\r'));
+                        // not kept for the next call.
+                        int cutPosition = tmpResult.IndexOf('\r');
                         result = result + tmpResult.Substring(0, cutPosition);
                         // Ends the loop as soon as a full reply, up to the carriage return, has
                         // been collected.
