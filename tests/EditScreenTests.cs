@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    // Issue 4's edit screens as a user meets them: Configure, change, Save to sensor, Close,
+    // The edit screens as a user meets them: Configure, change, Save to sensor, Close,
     // through the program's own MainForm, polling and register lists.
     [Collection(ProgramHarness.Collection)]
     public class EditScreenTests

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    // Issue 5's jobs: Save to file (TXT and PDF) and Load from file, through the buttons and
+    // Save to file (TXT and PDF) and Load from file, through the buttons and
     // Mono's own file dialogs as a user meets them.
     [Collection(ProgramHarness.Collection)]
     public class FileTests : IDisposable

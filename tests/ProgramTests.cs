@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-    // Issue 3's jobs, each as a user meets it, through the program's own MainForm and polling.
+    // The program's jobs, each as a user meets it, through the program's own MainForm and polling.
     [Collection(ProgramHarness.Collection)]
     public class ProgramTests
     {
